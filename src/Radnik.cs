@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Plain class with no members.
+/// </summary>
+public class Radnik {
+}
