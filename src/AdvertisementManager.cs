@@ -41,7 +41,10 @@ public class AdvertisementManager : MonoBehaviour {
     }
 
     public static void showComerical(int currentLevel = 0) {
-
+        incrementLevelCompleted();
+        if (isShowComercialTime() && isIntersetialAdMobReady) {
+            showAdMobCommercial();
+        }
     }
 
     //function for cache Comerical

@@ -12,6 +12,8 @@ public class SplashScreen : MonoBehaviour {
 
 		AdColony.Configure("1.0","YOUR_ADCOLONY_APP_ID", new string[]{"YOUR_ADCOLONY_ZONE_ID_1","YOUR_ADCOLONY_ZONE_ID_2"});
 
+		AdvertisementManager.prepareAdMobInterstitialAds();
+
 	}
 
 	/// <summary>
