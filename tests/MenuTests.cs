@@ -90,18 +90,15 @@ public class MenuTests : Play {
 
 	[Fact]
 	public void SoundCheckButtonSavesTheStatusThatLevelsFollow() {
-		OpenMenu();
-		Do("click options", "wait 1", "click sound");
-		Assert.Equal(0, PlayerPrefs.GetInt("soundStatus", 1));
-		OpenLevel();
-		Walk("one");
-		Assert.DoesNotContain("OTSound: click", log);
-		OpenMenu();
-		Do("click options", "wait 1", "click sound");
-		Assert.Equal(1, PlayerPrefs.GetInt("soundStatus", 0));
-		OpenLevel();
-		Walk("one");
-		Assert.Contains("OTSound: click", log);
+		foreach (var (status, sounds) in new[] { (0, false), (1, true) }) {
+			OpenMenu();
+			Do("click options", "wait 1", "click sound");
+			Assert.Equal(status, PlayerPrefs.GetInt("soundStatus", -1));
+			int before = Count("OTSound: click");
+			OpenLevel();
+			Walk("one");
+			Assert.Equal(sounds, Count("OTSound: click") > before);
+		}
 	}
 
 	[Fact]
