@@ -168,6 +168,25 @@ public class LevelTests : Play {
 	}
 
 	[Fact]
+	public void BreakPointOfMinusOneRelaysTheCurrentSum() {
+		OpenLevel();
+		Get<BreakPointField>("breakPoint").valueField = -1;
+		Walk("one", "glass", "double", "halfRight", "twoThree", "breakPoint");
+		Do("wait 0.5");
+		Assert.Equal(("two", 14), (current, sum));
+	}
+
+	[Fact]
+	public void TeleportOntoASliderGoesToItsCurrentTile() {
+		OpenLevel();
+		var teleport = Get<TeleportField>("teleport");
+		teleport.isTargetOnSlider = true;
+		teleport.slider = Get<SliderFieldControl>("slider");
+		Walk("empty", "halfLeft", "unlocker", "locked", "teleport");
+		Assert.Equal("slideA", current);
+	}
+
+	[Fact]
 	public void TwoThreeFlipsOnEveryStepButTheOneOntoIt() {
 		OpenLevel();
 		var tile = Get<OTSprite>("twoThree");
