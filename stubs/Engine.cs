@@ -40,8 +40,7 @@ namespace UnityEngine {
 			Application.loadedLevelName = name;
 			building = true;
 			try { builder(); } finally { building = false; }
-			foreach (GameObject o in objects.ToList())
-				if (o.activeInHierarchy) foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().ToList()) Wake(b);
+			foreach (GameObject o in objects.ToList()) if (o.activeInHierarchy) WakeAll(o);
 		}
 
 		public static void Step() {
@@ -93,10 +92,14 @@ namespace UnityEngine {
 			if (b.enabled) Send(b, "OnEnable");
 		}
 
+		static void WakeAll(GameObject o) {
+			foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().ToList()) Wake(b);
+		}
+
 		internal static void ActivationChanged(GameObject o, bool active) {
 			if (active) {
 				if (building) return;
-				foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().ToList()) Wake(b);
+				WakeAll(o);
 			} else {
 				foreach (Coroutine c in coroutines) if (c.owner.gameObject == o) c.done = true;
 			}
@@ -111,10 +114,7 @@ namespace UnityEngine {
 		static void DestroyNow(Object o) {
 			if (!o) return;
 			o.destroyed = true;
-			if (!(o is GameObject g)) {
-				if (o is Component c) c.owner.components.Remove(c);
-				return;
-			}
+			if (!(o is GameObject g)) return;
 			foreach (Transform child in g.transform.children.ToList()) DestroyNow(child.gameObject);
 			foreach (Component c in g.components) c.destroyed = true;
 			foreach (Coroutine c in coroutines) if (c.owner.gameObject == null) c.done = true;

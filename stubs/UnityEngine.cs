@@ -75,7 +75,6 @@ namespace UnityEngine {
 		public GameObject gameObject { get => owner; internal set { owner = value; name = value.name; } }
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 	}
 
 	public class Transform : Component {
