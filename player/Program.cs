@@ -28,7 +28,7 @@ public static class Program {
 	static void Click(string name) {
 		GameObject target = GameObject.Find(name);
 		OTObject input = target ? target.GetComponent<OTObject>() : null;
-		if (input && input.registerInput && input.onInput != null) Engine.Click(target);
+		if (input && input.registerInput) Engine.Click(target);
 		else Console.WriteLine("no active object named " + name + " takes input");
 	}
 

@@ -17,7 +17,7 @@ namespace UnityEngine {
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
 		internal static readonly List<Action> nextFrame = new List<Action>();
-		internal static event Action lateUpdate;
+		internal static event Action update;
 		internal static string pendingScene;
 		internal static bool building;
 
@@ -56,9 +56,9 @@ namespace UnityEngine {
 					Send(b, "Start");
 				}
 			foreach (MonoBehaviour b in Live().ToList()) if (b.started && IsLive(b)) Send(b, "Update");
+			update?.Invoke();
 			foreach (Coroutine c in coroutines.ToList())
 				if (!c.done && !c.atEndOfFrame && frameCount >= c.resumeFrame && time >= c.resumeAt - 1e-5) c.Resume();
-			lateUpdate?.Invoke();
 			foreach (Coroutine c in coroutines.ToList()) if (!c.done && c.atEndOfFrame) c.Resume();
 			coroutines.RemoveAll(c => c.done);
 			foreach (Object o in destroyQueue.ToList()) DestroyNow(o);

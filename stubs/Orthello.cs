@@ -76,7 +76,7 @@ public class OTTween {
 	float elapsed;
 	bool pingPong;
 
-	static OTTween() { Engine.lateUpdate += UpdateAll; }
+	static OTTween() { Engine.update += UpdateAll; }
 
 	public OTTween(Component owner, float duration, OTEase easing) {
 		this.owner = owner;

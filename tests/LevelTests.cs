@@ -225,10 +225,14 @@ public class LevelTests : Play {
 	public void SliderMovesOneSlotPerStepBouncingAtTheEnds() {
 		OpenLevel();
 		var slider = Get<SliderFieldControl>("slider");
+		var slides = new[] { "slideA", "slideB", "slideC" };
+		string Slots() => string.Join(" ", slides.Select(n => Get<OTSprite>(n).position));
+		string slots = Slots();
 		var seen = new List<int>();
 		foreach (string tile in new[] { "one", "two", "three", "four", "light" }) {
 			Walk(tile);
 			seen.Add(slider.currentActiveFieldIndex);
+			Assert.Equal(slots, Slots());
 		}
 		Assert.Equal(new[] { 1, 2, 1, 0, 1 }, seen);
 		Assert.Equal((false, true, false), (Active("slideA"), Active("slideB"), Active("slideC")));
