@@ -51,9 +51,8 @@ public class ChangerField : Field {
 					continue;
 				}
 			}
-			// A null entry reaches here and would throw on f.gameObject when the level has a
-			// slider.
-			if (gameManager.isLevelHaveSlider) {
+			// A null or destroyed entry is skipped here too.
+			if (f && gameManager.isLevelHaveSlider) {
 				// Restyling any active slider tile restyles the whole slider, since its tiles
 				// share one state.
 				if ((f.gameObject.activeSelf)&&(gameManager.sliderFieldControl.isFieldOneOfSlide(f.GetComponent<OTSprite>()))) {
@@ -76,8 +75,8 @@ public class ChangerField : Field {
 							ot.gameObject.GetComponent<OTSprite>().image = filedTwoImage;
 							if (ot.GetComponent<NumberField>()) {
 								ot.GetComponent<NumberField>().valueField = 2;
-								ot.gameObject.SetActive(false);
 							}
+							ot.gameObject.SetActive(false);
 						}
 					}
 				}

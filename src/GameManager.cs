@@ -241,7 +241,7 @@ public class GameManager : MonoBehaviour {
 
 			resultLabel.gameObject.SetActive( true );
 			new OTTween( resultLabel, 0.5f, OTEasing.Linear).Tween("alpha", 0, 1, OTEasing.Linear);
-			new OTTween( resultLabel, 0.5f, OTEasing.Linear).Tween("scale", new Vector2( resultLabel.position.x, resultLabel.position.y ), new Vector2( 1.5f, 1.5f ), OTEasing.Linear);
+			new OTTween( resultLabel, 0.5f, OTEasing.Linear).Tween("scale", new Vector2( 1.5f, 1.5f ));
 
 			resultNextLevel.gameObject.SetActive( true );
 			new OTTween( resultNextLevel, 0.5f, OTEasing.Linear).Tween("alpha", 0, 1, OTEasing.Linear);

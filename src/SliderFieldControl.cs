@@ -86,10 +86,6 @@ public class SliderFieldControl : MonoBehaviour {
 
 		gameManager.incrementWait ();
 
-		Vector2 currentFieldPosition = sliderField [currentActiveFieldIndex].gameObject.transform.position;
-
-		Debug.Log ("Position: " + currentFieldPosition);
-
 		// If the active sprite is gone, the slider is marked broken and every later slide returns
 		// at once.
 		if (!sliderField [currentActiveFieldIndex]) {
@@ -101,6 +97,10 @@ public class SliderFieldControl : MonoBehaviour {
 			yield break;
 
 		}
+
+		Vector2 currentFieldPosition = sliderField [currentActiveFieldIndex].gameObject.transform.position;
+
+		Debug.Log ("Position: " + currentFieldPosition);
 
 		OTTween tw = new OTTween (sliderField [currentActiveFieldIndex], 0.2f, OTEasing.Linear);
 		tw.Tween ("position", currentFieldPosition, sliderFieldV2 [getNextIndex ()], OTEasing.Linear);

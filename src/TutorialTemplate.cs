@@ -100,6 +100,12 @@ public class TutorialTemplate : MonoBehaviour {
 
 		int prevPointer = pointerCurrent;
 
+		// Indexed by prevPointer-1, so it needs one entry per point after the first; a negative
+		// entry leaves the shown value unchanged.
+		if (isCalculatorEnabled && calculatorValues[prevPointer-1] >= 0) {
+			currentValue.text = "" + calculatorValues [prevPointer-1];
+		}
+
 		if (pointerCurrent + 1 < pointToGo.Length) {
 			pointerCurrent++;
 		} else {
@@ -182,11 +188,6 @@ public class TutorialTemplate : MonoBehaviour {
 			calculatorCounter = 0;
 		}
 
-		// Indexed by prevPointer-1, so it needs one entry per point after the first; a negative
-		// entry leaves the shown value unchanged.
-		if (isCalculatorEnabled && calculatorValues[prevPointer-1] >= 0) {
-			currentValue.text = "" + calculatorValues [prevPointer-1];
-		}
 	}
 
 	public void NextTutorial(OTObject obj){

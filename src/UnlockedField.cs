@@ -16,8 +16,7 @@ public class UnlockedField : Field {
 
 	public override void ClickField(OTObject obj){
 
-		// Unlike the other fields, this click does not check gameManager.inWaitProcess.
-		if (!locked) {
+		if (!gameManager.inWaitProcess && !locked) {
 		
 			if ((Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetMouseButtonDown(0)) {
 

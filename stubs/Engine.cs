@@ -101,7 +101,7 @@ namespace UnityEngine {
 				if (building) return;
 				WakeAll(o);
 			} else {
-				foreach (Coroutine c in coroutines) if (c.owner.gameObject == o) c.done = true;
+				foreach (Coroutine c in coroutines) if (c.owner.owner == o) c.done = true;
 			}
 			foreach (Transform child in o.transform.children.ToList())
 				if (child.gameObject.activeSelf) ActivationChanged(child.gameObject, active);
@@ -117,7 +117,7 @@ namespace UnityEngine {
 			if (!(o is GameObject g)) return;
 			foreach (Transform child in g.transform.children.ToList()) DestroyNow(child.gameObject);
 			foreach (Component c in g.components) c.destroyed = true;
-			foreach (Coroutine c in coroutines) if (c.owner.gameObject == null) c.done = true;
+			foreach (Coroutine c in coroutines) if (c.owner.owner == g) c.done = true;
 			objects.Remove(g);
 			g.transform.parent = null;
 		}

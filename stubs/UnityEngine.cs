@@ -72,7 +72,8 @@ namespace UnityEngine {
 
 	public class Component : Object {
 		internal GameObject owner;
-		public GameObject gameObject { get => owner; internal set { owner = value; name = value.name; } }
+		// A destroyed component's object can no longer be reached, as in Unity.
+		public GameObject gameObject { get => destroyed ? throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.") : owner; internal set { owner = value; name = value.name; } }
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 	}
@@ -112,6 +113,10 @@ namespace UnityEngine {
 			coroutine.Resume();
 			return coroutine;
 		}
+	}
+
+	public class MissingReferenceException : Exception {
+		public MissingReferenceException(string message) : base(message) { }
 	}
 
 	public class YieldInstruction { }

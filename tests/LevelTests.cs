@@ -202,12 +202,28 @@ public class LevelTests : Play {
 	[Fact]
 	public void ChangerTurnsItsTilesIntoTwosAndBreaksWhenLeft() {
 		OpenLevel();
+		Get<ChangerField>("changer").fieldForChange.Add(null);
 		Walk("one", "two", "three", "four", "changer");
 		Assert.Equal(2, Get<NumberField>("four").valueField);
 		Assert.Equal("two", Get<OTSprite>("four").image.name);
 		Walk("four");
 		Assert.Equal(12, sum);
 		Assert.Null(Engine.FindAny("changer"));
+	}
+
+	[Fact]
+	public void ChangerRestylesTheWholeSliderAndKeepsItsHiddenTilesHidden() {
+		AdvertisementManager.prepareAdMobInterstitialAds();
+		Open("World1Level2");
+		var slider = Get<SliderFieldControl>("slider");
+		var bare = OT.CreateObject("slideD").GetComponent<OTSprite>();
+		bare.position = new Vector2(240, -160);
+		slider.sliderField.Add(bare);
+		Get<ChangerField>("changer").fieldForChange = slider.sliderField.Take(3).Select(t => t.GetComponent<Field>()).ToList();
+		Do("wait 8");
+		Walk("one", "two", "three", "four", "changer");
+		Assert.Equal(new[] { 2, 2, 2 }, new[] { "slideA", "slideB", "slideC" }.Select(n => Get<NumberField>(n).valueField));
+		Assert.False(Active("slideD"));
 	}
 
 	[Fact]
