@@ -213,14 +213,13 @@ public class LevelTests : Play {
 
 	[Fact]
 	public void ChangerRestylesTheWholeSliderAndKeepsItsHiddenTilesHidden() {
-		AdvertisementManager.prepareAdMobInterstitialAds();
-		Open("World1Level2");
-		var slider = Get<SliderFieldControl>("slider");
-		var bare = OT.CreateObject("slideD").GetComponent<OTSprite>();
-		bare.position = new Vector2(240, -160);
-		slider.sliderField.Add(bare);
-		Get<ChangerField>("changer").fieldForChange = slider.sliderField.Take(3).Select(t => t.GetComponent<Field>()).ToList();
-		Do("wait 8");
+		OpenLevel(setUp: () => {
+			var slider = Get<SliderFieldControl>("slider");
+			var bare = OT.CreateObject("slideD").GetComponent<OTSprite>();
+			bare.position = new Vector2(240, -160);
+			slider.sliderField.Add(bare);
+			Get<ChangerField>("changer").fieldForChange = slider.sliderField.Take(3).Select(t => t.GetComponent<Field>()).ToList();
+		});
 		Walk("one", "two", "three", "four", "changer");
 		Assert.Equal(new[] { 2, 2, 2 }, new[] { "slideA", "slideB", "slideC" }.Select(n => Get<NumberField>(n).valueField));
 		Assert.False(Active("slideD"));

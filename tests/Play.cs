@@ -26,10 +26,11 @@ public abstract class Play {
 
 	protected static void Open(string scene) { Engine.LoadScene(scene); }
 
-	/// <summary>Opens a level as the game reaches it, after the splash screen prepared the ads, and waits out the intro.</summary>
-	protected static void OpenLevel(string scene = "World1Level2") {
+	/// <summary>Opens a level as the game reaches it, after the splash screen prepared the ads, and waits out the intro; setUp runs before its first frame.</summary>
+	protected static void OpenLevel(string scene = "World1Level2", Action setUp = null) {
 		AdvertisementManager.prepareAdMobInterstitialAds();
 		Open(scene);
+		setUp?.Invoke();
 		Do("wait 8");
 	}
 
