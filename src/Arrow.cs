@@ -15,7 +15,7 @@ public class Arrow : MonoBehaviour {
 		// Gives an index from 0 to Length-1 even when Random.value is 1, e.g. with three colours
 		// floor(1 × 2.9) = 2.
 		if (arrowColors != null && arrowColors.Length > 0)
-			sprite.tintColor = arrowColors[(int) System.Math.Floor((double) (UnityEngine.Random.value * (arrowColors.Length - 0.1f)))];	
+			sprite.tintColor = arrowColors[(int) System.Math.Floor(UnityEngine.Random.value * (arrowColors.Length - 0.1f))];	
 		StartTween(null);
 
 	}

@@ -372,7 +372,7 @@ public class GameManager : MonoBehaviour {
 				pauseMenu.gameObject.SetActive(true);
 				new OTTween(pauseMenu, 0.5f, OTEasing.Linear).Tween("alpha", 0, 1, OTEasing.Linear);
 
-				Transform[] myTransforms = pauseMenu.gameObject.GetComponentsInChildren<Transform>() as Transform[];
+				Transform[] myTransforms = pauseMenu.gameObject.GetComponentsInChildren<Transform>();
 				foreach( Transform trans in myTransforms ) {
 					// Children already at 0.4 alpha keep their dimmed look; every other child must
 					// carry an OTSprite or this line throws.
@@ -392,7 +392,7 @@ public class GameManager : MonoBehaviour {
 				hintPopUp.gameObject.SetActive(true);
 				new OTTween(hintPopUp, 0.5f, OTEasing.Linear).Tween("alpha", 0, 1, OTEasing.Linear);
 
-				Transform[] myTransforms = hintPopUp.gameObject.GetComponentsInChildren<Transform>() as Transform[];
+				Transform[] myTransforms = hintPopUp.gameObject.GetComponentsInChildren<Transform>();
 				foreach( Transform trans in myTransforms ) {
 					if( trans != hintPopUp.transform && trans.GetComponent<OTSprite>().alpha != 0.4f ) {
 						new OTTween(trans.GetComponent<OTSprite>(), 1.0f, OTEasing.Linear).Tween("alpha", 0, 1, OTEasing.Linear);
