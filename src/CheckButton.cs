@@ -14,7 +14,7 @@ public class CheckButton : MonoBehaviour {
 
 	void Start () {
 		// Registered in Start, so Initialize may run first without losing the click handler.
-		clickableButton.onInput = new OTObject.ObjectDelegate(checkEvent);	
+		clickableButton.onInput = checkEvent;	
 	}
 	
 	public void Initialize(bool state) {
@@ -29,7 +29,7 @@ public class CheckButton : MonoBehaviour {
 	} 
 
 	public void checkEvent(OTObject obj) {
-		if (UnityEngine.Input.touchCount > 0 && UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began || UnityEngine.Input.GetMouseButtonDown(0)) {
+		if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began || Input.GetMouseButtonDown(0)) {
 			Debug.Log("Check!");
 			checkState = !checkState;
 			stateImage.gameObject.SetActive(checkState);

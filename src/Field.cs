@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 public abstract class Field:MonoBehaviour {
 	public OTSprite field;
@@ -20,7 +18,7 @@ public abstract class Field:MonoBehaviour {
 		gameManager=GameObject.Find("GameManager").GetComponent<GameManager>();
 
 		// Each subclass receives taps through its own ClickField override.
-		field.onInput = new OTObject.ObjectDelegate(ClickField);
+		field.onInput = ClickField;
 
 		if (locked) {
 			// Locked and isOnLight each add one lock; the tile opens only when every lock is
