@@ -181,8 +181,7 @@ public class TutorialTemplate : MonoBehaviour {
 
 		}
 
-		// The 4 matches the length of increaseValues.
-		if (calculatorCounter + 1 < 4) {
+		if (calculatorCounter + 1 < increaseValues.Length) {
 			calculatorCounter++;
 		} else {
 			calculatorCounter = 0;
