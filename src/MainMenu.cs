@@ -492,17 +492,17 @@ public class MainMenu : MonoBehaviour {
 					if(imagesIndex >= 4) {
 						imagesIndex = 0;	
 					}
-					((levels[c]).transform.GetChild(0)).gameObject.GetComponent<OTSprite>().image = easyLevelImages[imagesIndex++];
+					levels[c].transform.GetChild(0).gameObject.GetComponent<OTSprite>().image = easyLevelImages[imagesIndex++];
 				}else if(levelName.Equals("World2")) {
 					if(imagesIndex >= 4) {
 						imagesIndex = 0;	
 					}
-					((levels[c]).transform.GetChild(0)).gameObject.GetComponent<OTSprite>().image = mediumLevelImages[imagesIndex++];
+					levels[c].transform.GetChild(0).gameObject.GetComponent<OTSprite>().image = mediumLevelImages[imagesIndex++];
 				}else if(levelName.Equals("World3")) {
 					if(imagesIndex >= 4) {
 						imagesIndex = 0;	
 					}
-					((levels[c]).transform.GetChild(0)).gameObject.GetComponent<OTSprite>().image = hardLevelImages[imagesIndex++];
+					levels[c].transform.GetChild(0).gameObject.GetComponent<OTSprite>().image = hardLevelImages[imagesIndex++];
 				}
 				
 				new OTTween(levels[c++], 0.3f, OTEasing.Linear).Tween("alpha", 0f, alpha, OTEasing.Linear);
